@@ -1,0 +1,5 @@
+// The stage the menu chose: 1 the chase stage, 2 the stunt stage.
+public class StageSelection
+{
+	public static int stageCategory;
+}

@@ -1,0 +1,4 @@
+// Plain stand-in for the engine's UI text.
+namespace UnityEngine.UI;
+
+public class Text : Component { public string text; }
