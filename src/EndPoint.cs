@@ -7,6 +7,7 @@ public class EndPoint : MonoBehaviour {
 
     RCC_Camera carCameraScript;
     public static bool carBlasted;
+    bool finished;
 
     void Start()
     {
@@ -17,8 +18,9 @@ public class EndPoint : MonoBehaviour {
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Player") && !carBlasted)
+        if (col.CompareTag("Player") && !carBlasted && !finished)
         {
+            finished = true;
             Debug.Log(col.gameObject.name);
             
             // A missing "Coins" key reads as 0, so the first finish stores 100.
